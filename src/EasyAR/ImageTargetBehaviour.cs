@@ -10,10 +10,10 @@ namespace EasyAR
 
         private enum STATE {None, Found, Lost, Change, Play}
         /// <summary>
-        /// Static, so one value is shared by every image target. A find or loss on any target
-        /// changes it for all of them, and the first Update to see Found consumes it.
+        /// Each image target keeps its own state, so a find is handled by the target that was
+        /// found.
         /// </summary>
-        private static STATE State;
+        private STATE State;
 
         public static int sound;
         public static int dis;
