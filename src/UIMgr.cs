@@ -118,6 +118,19 @@ public class UIMgr : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// Saves a screenshot without the default UI. Screenshot_UI then shows the banner and brings
+    /// the default UI back.
+    /// </summary>
+    public void Btn_Screenshot()
+    {
+        DefaultUI.SetActive(false);
+
+        ScreenCapture.CaptureScreenshot("Screenshot_" + System.DateTime.Now.ToString("yyyyMMdd_HHmmss") + ".png");
+
+        m_bOnScreenshot = true;
+    }
+
     public void Btn_Reset()
     {
         // Marker data is cleared only after the marker has been lost. The quiz is reset

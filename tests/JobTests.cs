@@ -252,6 +252,17 @@ public class JobTests
     }
 
     [Fact]
+    public void ScreenshotHidesTheUIAndShowsTheBannerFor3Seconds()
+    {
+        Assert.StartsWith("screenshot ", Run("click UIMgr Btn_Screenshot"));
+        Assert.True(Shown("UIMgr/ScreenshotUI"));
+        Assert.False(Shown("UIMgr/DefaultUI"));
+        Run("wait 3.1");
+        Assert.False(Shown("UIMgr/ScreenshotUI"));
+        Assert.True(Shown("UIMgr/DefaultUI"));
+    }
+
+    [Fact]
     public void IconButtonSwapsItsPairOnEachClick()
     {
         foreach (string icon in new[] { "OriginDownIcon", "NextIcon", "NextDownIcon", "OriginIcon" })

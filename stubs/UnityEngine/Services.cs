@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine's services that the scripts call: time, input (set by whoever drives
 // the frames), the log, Resources, the speaker, materials, the main camera with a plain ray cast
 // against box colliders, PlayerPrefs in a file, URLs and scene loads (printed: there are no scene
-// files), the animator's speed and UI text.
+// files), screenshots (printed: there is no renderer), the animator's speed and UI text.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -228,6 +228,12 @@ namespace UnityEngine
             Console.WriteLine("load scene " + levelName + " (additive)");
             return new AsyncOperation();
         }
+    }
+
+    public static class ScreenCapture
+    {
+        /// <summary>Prints the file's name: there is no renderer to read pixels from.</summary>
+        public static void CaptureScreenshot(string filename) => Console.WriteLine("screenshot " + filename);
     }
 
     public class WaitForSeconds
