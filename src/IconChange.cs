@@ -61,8 +61,8 @@ public class IconChange : MonoBehaviour
             }
         }
 
-        // A release over the button shows NextIcon and then swaps the pairs. The press/release
-        // branches above therefore always act on the icon now showing.
+        // A release over the button shows NextIcon and then swaps the pairs, and a release anywhere
+        // else shows OriginIcon again. The branches therefore always act on the icon now showing.
         if (Input.GetMouseButtonUp(0))
         {
             RaycastHit hit2;
@@ -89,6 +89,11 @@ public class IconChange : MonoBehaviour
                 _tempObj = OriginDownIcon;
                 OriginDownIcon = NextDownIcon;
                 NextDownIcon = _tempObj;
+            }
+            else
+            {
+                OriginIcon.SetActive(true);
+                OriginDownIcon.SetActive(false);
             }
         }
 
