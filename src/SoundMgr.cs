@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class SoundMgr : MonoBehaviour
 {
-    static SoundMgr m_instacne;
+    static SoundMgr m_instance;
 
     public AudioSource m_AudioSource;
 
@@ -10,7 +10,7 @@ public class SoundMgr : MonoBehaviour
     {
         get
         {
-            return m_instacne;
+            return m_instance;
         }
     }
      
@@ -21,7 +21,7 @@ public class SoundMgr : MonoBehaviour
     {
         // Instance holds the last SoundMgr to wake. m_AudioSource is null if this object has no
         // AudioSource.
-        m_instacne = this;
+        m_instance = this;
 
         m_AudioSource = GetComponent<AudioSource>();
     }

@@ -6,8 +6,8 @@ public class UIMgr : MonoBehaviour
     public GameObject m_Text;
 
     // 싱글톤
-    static UIMgr m_instacne;
-    public static UIMgr Instance { get { return m_instacne; } }
+    static UIMgr m_instance;
+    public static UIMgr Instance { get { return m_instance; } }
 
     // UI 
     public GameObject ScreenshotUI;
@@ -28,7 +28,7 @@ public class UIMgr : MonoBehaviour
 
     private void Awake()
     {
-        m_instacne = this;
+        m_instance = this;
     }
 
     // Update is called once per frame
