@@ -102,9 +102,9 @@ public class GameManager : MonoBehaviour
     {
         Menu.SetActive(true);
 
-        if (UIMgr.Instance.m_Text != null && UIMgr.Instance.m_Text.gameObject.activeSelf == true)
+        if (UIMgr.Instance.m_Text != null && UIMgr.Instance.m_Text.activeSelf == true)
         {
-            UIMgr.Instance.m_Text.gameObject.SetActive(false);
+            UIMgr.Instance.m_Text.SetActive(false);
             UITextOnOff = true;
         }
         UIMgr.Instance.DefaultUI.SetActive(false);
@@ -118,14 +118,14 @@ public class GameManager : MonoBehaviour
         }
         // NaraPage and savePos are static on TextureMove4ce. They must be reset along with the
         // strip, or the next opening slides back to the old page.
-        Menu.transform.Find("menu").transform.position = Vector3.zero;
+        Menu.transform.Find("menu").position = Vector3.zero;
         TextureMove4ce.NaraPage = 0;
         TextureMove4ce.savePos.x = 0;
         Menu.SetActive(false);
 
         if (UITextOnOff == true)
         {
-            UIMgr.Instance.m_Text.gameObject.SetActive(true);
+            UIMgr.Instance.m_Text.SetActive(true);
             UITextOnOff = false;
         }
 

@@ -23,7 +23,7 @@ public class QuizMgr : MonoBehaviour
     {
         m_instance = this;
 
-        QuizUI = GameObject.Find("QuizUI").gameObject;
+        QuizUI = GameObject.Find("QuizUI");
 
         // QuizO and QuizX hide themselves OffTime seconds after each time they are shown.
         QuizUI.transform.Find("QuizO").gameObject.AddComponent<QuizUIOff>();

@@ -64,7 +64,7 @@ public class RTSCam_RotateObject : MonoBehaviour
         dist = -3;
         this.transform.localPosition = new Vector3(transform.localPosition.x, transform.localPosition.y, dist);
 
-        targetT.transform.position = new Vector3(-10000, 2, 33.2f);
+        targetT.position = new Vector3(-10000, 2, 33.2f);
 
         // IT_Gesture 스크립트의 onDraggingE 델리게이트에 OnDragging메서드 추가
         IT_Gesture.onDraggingE += OnDragging;
